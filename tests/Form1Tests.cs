@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -22,6 +23,29 @@ namespace Working_Memory_Test
         private static Label[] Squares(Form1 form)
         {
             return form.Controls.OfType<Label>().Where(l => l.Tag != null).ToArray();
+        }
+
+        private static Label Numbered(Form1 form, int number)
+        {
+            return Squares(form).Single(s => s.Text == number.ToString());
+        }
+
+        // raises the Click event that Form1_Load wired to the square:
+        private static void Click(Label square)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(square, new object[] { EventArgs.Empty });
+        }
+
+        // pumps messages until the display timer has ticked, or 5 seconds pass:
+        private static void WaitForTimer(Form1 form)
+        {
+            var end = DateTime.Now.AddSeconds(5);
+            while (form.Timer1.Enabled && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
         }
 
         private static void AssertColors(Label square, Color back, Color fore)
@@ -49,6 +73,118 @@ namespace Working_Memory_Test
                 Assert.True(form.Button1.Visible);
                 Assert.Same(form.Button1, form.AcceptButton);
                 Assert.False(form.Button2.Visible);
+            }
+        }
+
+        [Fact]
+        public void BeginPlacesNumbersShown()
+        {
+            using (var form = Open())
+            {
+                form.NumericUpDown2.Value = 5;
+                form.Button1.PerformClick();
+                for (int n = 1; n <= 5; n++)
+                    AssertColors(Numbered(form, n), Color.Black, Color.White);
+                Assert.Equal(35, Squares(form).Count(s => s.Text == "0"));
+                Assert.False(form.Button1.Visible);
+                Assert.True(form.Button2.Visible);
+                Assert.Same(form.Button2, form.AcceptButton);
+            }
+        }
+
+        [Fact]
+        public void CoverSquaresBeforeColorsBlanks()
+        {
+            foreach (var before in new[] { true, false })
+            {
+                using (var form = Open())
+                {
+                    form.CheckBox1.Checked = before;
+                    form.Button1.PerformClick();
+                    var blank = before ? Color.White : Color.Black;
+                    foreach (var square in Squares(form).Where(s => s.Text == "0"))
+                        AssertColors(square, blank, blank);
+                }
+            }
+        }
+
+        [Fact]
+        public void DisplayTimeCoversNumbersAfterTick()
+        {
+            foreach (var after in new[] { true, false })
+            {
+                using (var form = Open())
+                {
+                    form.CheckBox2.Checked = after;
+                    form.NumericUpDown1.Value = 100;
+                    form.Button1.PerformClick();
+                    Assert.True(form.Timer1.Enabled);
+                    WaitForTimer(form);
+                    Assert.False(form.Timer1.Enabled);
+                    for (int n = 1; n <= 3; n++)
+                        AssertColors(Numbered(form, n), after ? Color.White : Color.Black, Color.White);
+                }
+            }
+            // zero leaves the timer off and the numbers shown:
+            using (var form = Open())
+            {
+                form.Button1.PerformClick();
+                Assert.False(form.Timer1.Enabled);
+                AssertColors(Numbered(form, 1), Color.Black, Color.White);
+            }
+        }
+
+        [Fact]
+        public void RecallInOrderWinsAndWrongClickLoses()
+        {
+            using (var form = Open())
+            {
+                form.NumericUpDown2.Value = 4;
+                form.Button1.PerformClick();
+                for (int n = 1; n < 4; n++)
+                {
+                    Click(Numbered(form, n));
+                    Assert.Equal("b", Numbered(form, n).Tag);
+                    AssertColors(Numbered(form, n), Color.Black, Color.Black);
+                    AssertColors(Numbered(form, n + 1), Color.White, Color.White);
+                }
+                Click(Numbered(form, 4));
+                Assert.Equal(Color.Green.ToArgb(), form.BackColor.ToArgb());
+                Assert.All(Squares(form), s => AssertColors(s, Color.Green, Color.Green));
+            }
+            using (var form = Open())
+            {
+                form.Button1.PerformClick();
+                Click(Numbered(form, 2));
+                Assert.Equal(Color.Red.ToArgb(), form.BackColor.ToArgb());
+                Assert.All(Squares(form), s => AssertColors(s, Color.Red, Color.Red));
+            }
+        }
+
+        [Fact]
+        public void ResetClearsBoardForNewRound()
+        {
+            using (var form = Open())
+            {
+                // a won round leaves the form green and the counter at 3:
+                form.Button1.PerformClick();
+                for (int n = 1; n <= 3; n++)
+                    Click(Numbered(form, n));
+                form.Button2.PerformClick();
+                foreach (var square in Squares(form))
+                {
+                    Assert.Equal("0", square.Text);
+                    Assert.Equal("a", square.Tag);
+                    AssertColors(square, Color.Black, Color.Black);
+                }
+                Assert.Equal(Color.Black.ToArgb(), form.BackColor.ToArgb());
+                Assert.True(form.Button1.Visible);
+                Assert.False(form.Button2.Visible);
+                Assert.Same(form.Button1, form.AcceptButton);
+                form.Button1.PerformClick();
+                for (int n = 1; n <= 3; n++)
+                    Click(Numbered(form, n));
+                Assert.Equal(Color.Green.ToArgb(), form.BackColor.ToArgb());
             }
         }
     }
