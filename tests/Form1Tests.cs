@@ -54,25 +54,32 @@ namespace Working_Memory_Test
             Assert.Equal(fore.ToArgb(), square.ForeColor.ToArgb());
         }
 
+        // the board as it stands before a round: empty, unclicked and black, with Begin ready:
+        private static void AssertClearBoard(Form1 form)
+        {
+            foreach (var square in Squares(form))
+            {
+                Assert.Equal("0", square.Text);
+                Assert.Equal("a", square.Tag);
+                AssertColors(square, Color.Black, Color.Black);
+            }
+            Assert.Equal(Color.Black.ToArgb(), form.BackColor.ToArgb());
+            Assert.True(form.Button1.Visible);
+            Assert.Same(form.Button1, form.AcceptButton);
+            Assert.False(form.Button2.Visible);
+        }
+
         [Fact]
         public void StartShowsHiddenBoardAndSettings()
         {
             using (var form = Open())
             {
+                AssertClearBoard(form);
                 var squares = Squares(form);
                 Assert.Equal(40, squares.Length);
-                foreach (var square in squares)
-                {
-                    Assert.Equal("0", square.Text);
-                    Assert.Equal("a", square.Tag);
-                    AssertColors(square, Color.Black, Color.Black);
-                    Assert.Equal(new Size(50, 50), square.Size);
-                }
+                Assert.All(squares, s => Assert.Equal(new Size(50, 50), s.Size));
                 Assert.Equal(new Point(279, 70), squares[9].Location);
                 Assert.Equal(new Point(219 + 7 * 60, 10 + 4 * 60), squares[39].Location);
-                Assert.True(form.Button1.Visible);
-                Assert.Same(form.Button1, form.AcceptButton);
-                Assert.False(form.Button2.Visible);
             }
         }
 
@@ -171,16 +178,7 @@ namespace Working_Memory_Test
                 for (int n = 1; n <= 3; n++)
                     Click(Numbered(form, n));
                 form.Button2.PerformClick();
-                foreach (var square in Squares(form))
-                {
-                    Assert.Equal("0", square.Text);
-                    Assert.Equal("a", square.Tag);
-                    AssertColors(square, Color.Black, Color.Black);
-                }
-                Assert.Equal(Color.Black.ToArgb(), form.BackColor.ToArgb());
-                Assert.True(form.Button1.Visible);
-                Assert.False(form.Button2.Visible);
-                Assert.Same(form.Button1, form.AcceptButton);
+                AssertClearBoard(form);
                 form.Button1.PerformClick();
                 for (int n = 1; n <= 3; n++)
                     Click(Numbered(form, n));
