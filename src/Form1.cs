@@ -221,6 +221,8 @@ namespace Working_Memory_Test
         {
             // reset, reload, redo the setup task:
             previousClick = 0;
+            // stop a display timer still counting, so it can't cover the next round:
+            Timer1.Enabled = false;
             for (int i = 0; i <= 39; i++)
             {
                 // reset label:
