@@ -440,14 +440,11 @@ namespace Working_Memory_Test
             {
                 // The Tick handler is moved from the old timer to the new one, so setting the
                 // property keeps exactly one subscription on the current timer.
-                EventHandler value1 = Timer1_Tick;
-                var temp = _Timer1;
-                if (temp != null)
-                    temp.Tick -= value1;
+                if (_Timer1 != null)
+                    _Timer1.Tick -= Timer1_Tick;
                 _Timer1 = value;
-                temp = _Timer1;
-                if (temp != null)
-                    temp.Tick += value1;
+                if (_Timer1 != null)
+                    _Timer1.Tick += Timer1_Tick;
             }
         }
 
@@ -528,14 +525,11 @@ namespace Working_Memory_Test
             set
             {
                 // Same handler move as for Timer1, applied to Click.
-                EventHandler value1 = Button1_Click;
-                var temp = _Button1;
-                if (temp != null)
-                    temp.Click -= value1;
+                if (_Button1 != null)
+                    _Button1.Click -= Button1_Click;
                 _Button1 = value;
-                temp = _Button1;
-                if (temp != null)
-                    temp.Click += value1;
+                if (_Button1 != null)
+                    _Button1.Click += Button1_Click;
             }
         }
 
@@ -551,14 +545,11 @@ namespace Working_Memory_Test
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler value1 = Button2_Click;
-                var temp = _Button2;
-                if (temp != null)
-                    temp.Click -= value1;
+                if (_Button2 != null)
+                    _Button2.Click -= Button2_Click;
                 _Button2 = value;
-                temp = _Button2;
-                if (temp != null)
-                    temp.Click += value1;
+                if (_Button2 != null)
+                    _Button2.Click += Button2_Click;
             }
         }
     }
