@@ -186,7 +186,7 @@ namespace Working_Memory_Test
                 previousClick = Convert.ToInt32(Math.Round(Conversion.Val(NewLateBinding.LateGet(sender, null, "text", new object[] { },
                                                                                 null, null, null))));
                 // determine if we're on the last number:
-                if (new decimal(previousClick) == NumericUpDown2.Value)
+                if (previousClick == NumericUpDown2.Value)
                 {
                     for (int i = 0; i <= 39; i++)
                     {
